@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class RapidFireProjectile : MonoBehaviour {
+	public float flightSpeed;
+	public float verticalSpeed;
+	public GameObject ExplosionPrefab; 
+	public int damageCausedToBuildings = 1;
+	// Use this for initialization
+	void Start () {
+		GameController.instance.soundControl.PlayUFOLandingSound();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Moves a fixed amount per frame with no deltaTime, so flight speed follows frame rate.
+		transform.Translate(new Vector3(0,verticalSpeed,flightSpeed),Space.Self);
+	}
+	
+	void OnCollisionEnter(Collision other){
+		Debug.Log("object collided with  projectile , object name = " + other.gameObject.name);
+		// Only these object names take damage; the receiver is optional, so a target without
+		// ApplyDamage raises no error.
+		if(other.gameObject.name == "Building" || other.gameObject.name == "helicopter"  || other.gameObject.name == "Virtualbuilding" || other.gameObject.name == "trainingAttackCapsule" ){
+			Debug.Log(" projectile collided with object");
+			other.gameObject.SendMessage("ApplyDamage",damageCausedToBuildings,SendMessageOptions.DontRequireReceiver);
+			Instantiate(ExplosionPrefab,transform.position,Quaternion.identity);
+			Destroy(gameObject);
+		}
+		// Runs for every collision, so matched targets spawn a second explosion as well.
+		Instantiate(ExplosionPrefab,transform.position,Quaternion.identity);
+		Destroy(gameObject);
+	}
+}
