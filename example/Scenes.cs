@@ -303,7 +303,7 @@ public static class Scenes
 		player.ufoObject = Make("FlyingSaucer", height);
 		player.ufoObject.AddComponent<Renderer>();
 		player.ufoObject.AddComponent<convertufolocaltoglobal>();
-		Box(Make("FlyingSaucerPosition", height, 0, -0.6f, 0), 1.5f, 0.4f, 1.5f);
+		Box(Make("FlyingSaucerPosition", height, 0, -0.6f, 0), 3f, 0.4f, 3f);
 
 		player.AbductionBeam = Make("InactiveAbductionCylinder", height, 0, -1.4f, 0);
 		CapsuleCollider beam = player.AbductionBeam.AddComponent<CapsuleCollider>();
@@ -326,6 +326,12 @@ public static class Scenes
 		player.annhilationBeam.height = 6f;
 		player.annhilationBeam.enabled = false;
 		player.annhilationBeamChargeParticle = Particle("AnnhilationChargeParticle", player.annhilationBeam.transform);
+		AnnhilationBeam hammer = player.annhilationBeam.gameObject.AddComponent<AnnhilationBeam>();
+		hammer.beamDamage = 100;
+		hammer.annhilationBeamParticle = EffectPrefab("AnnhilationBeamParticle", 3f);
+		annhilationBeamParticlePrefab blast = hammer.annhilationBeamParticle.AddComponent<annhilationBeamParticlePrefab>();
+		blast.explosionParticle = Particle("Explosion", hammer.annhilationBeamParticle.transform, false);
+		blast.smokeDustParticle = Particle("SmokeDust", hammer.annhilationBeamParticle.transform, false);
 		return ship;
 	}
 
@@ -386,6 +392,7 @@ public static class Scenes
 			GameObject building = Make("Building", null, x, 2, 8);
 			Box(building, 2, 4, 2);
 			building.AddComponent<Renderer>();
+			building.AddComponent<CityBuilding>();
 		}
 
 		GameObject helicopter = Engine.NewPrefab("Helicopter");

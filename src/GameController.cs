@@ -406,8 +406,8 @@ public class GameController : MonoBehaviour
 	{
 		collectedAlienCount= collectedAlienCount+1;
 		endGameAbductionScore = collectedAlienCount*100;
-		// Mission progress, including destruction messages, is only reported when an alien is
-		// collected. Building destruction alone does not trigger it.
+		// Mission progress is reported here when an alien is collected, and by CityBuilding when a
+		// building is destroyed.
 		if(! instance.inTrainingMode){
 			UpdatePlayerOnMissionProgress();
 		}

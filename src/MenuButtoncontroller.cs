@@ -143,6 +143,12 @@ public class MenuButtoncontroller : MonoBehaviour {
 	}
 	
 	public void DeselectButtons(){
+	for (int i=0; i < menubuttons.Length; i++) {
+		menubuttons[i].SendMessage("DeselectButton");
+      }
+	for (int i=0; i < hologramMenubuttons.Length; i++) {
+		hologramMenubuttons[i].SendMessage("DeselectButton");
+      }
 	}
 	
 	public void RevealMainMenu(bool showmenu){

@@ -86,8 +86,10 @@ void OnPress(bool pressed){
 	
 	
 	public void ShowSelectedState(){
+		ButtonImage.spriteName = buttonSelectedImageName;
 	}
 	public void DeselectButton(){
 		buttonSelected = false;
+		ButtonImage.spriteName = buttonDeselectedImageName;
 	}
 }

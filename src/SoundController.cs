@@ -181,5 +181,6 @@ public class SoundController : MonoBehaviour {
 	}
 	
 	public void ResetAnnhilationBeamVolume(float volume){
+		AudioSource_AnnhilationBeamSound.volume = volume;
 	}
 }
