@@ -135,13 +135,14 @@ public class ExplodeVirtualBuilding : MonoBehaviour {
 			ballsInstantiated = true;
 		}
 		
-		// After 7 seconds every part is destroyed; the building object itself is not destroyed
-		// here.
+		// After 7 seconds every part is destroyed, then the building object itself, so that its
+		// spawn point can build a new one.
 		yield return new WaitForSeconds(7f);
 		
 		for (int i = ObjectsParts.Length - 1; i >= 0 ; i--){
         Destroy(ObjectsParts[i]);
 		}
+		Destroy(gameObject);
 	
 	}
 	

@@ -25,8 +25,9 @@ public class RapidFireProjectile : MonoBehaviour {
 			other.gameObject.SendMessage("ApplyDamage",damageCausedToBuildings,SendMessageOptions.DontRequireReceiver);
 			Instantiate(ExplosionPrefab,transform.position,Quaternion.identity);
 			Destroy(gameObject);
+			return;
 		}
-		// Runs for every collision, so matched targets spawn a second explosion as well.
+		// Anything else the projectile hits stops it with an explosion too.
 		Instantiate(ExplosionPrefab,transform.position,Quaternion.identity);
 		Destroy(gameObject);
 	}

@@ -21,9 +21,9 @@ public class SpawnPoints : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(SpawnPointActive){ // if the game is still being played
-			// helicopterExists stays false during the spawn delay, so this branch can start
-			// another coroutine each frame until the first spawn completes.
-			if(activeHelicopter == null && !helicopterExists){
+			// spawningHelicopter holds off another spawn while one waits out its delay.
+			if(activeHelicopter == null && !helicopterExists && !spawningHelicopter){
+				spawningHelicopter = true;
 				StartCoroutine(SpawnNewHelicopter());
 			}
 			else if(activeHelicopter == null && helicopterExists){
@@ -41,9 +41,8 @@ public class SpawnPoints : MonoBehaviour {
 			}
 			
 			yield return new WaitForSeconds(spawnDelay);
-			// Checked again after the wait, so a coroutine that resumes after another has spawned
-			// creates nothing.
-			if(!helicopterExists){
+			// Checked again after the wait, so nothing spawns once the game is over.
+			if(!helicopterExists && !gameIsOver){
 				helicopterExists = true;
 				activeHelicopter = Instantiate(helicopterPrefab,new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z), Quaternion.identity) as GameObject;
 				// Named "helicopter" so projectile collisions recognise it as a target.
@@ -51,6 +50,7 @@ public class SpawnPoints : MonoBehaviour {
 				helicopterExists = true;
 			}
 		}
+		spawningHelicopter = false;
 	}
 	
 	public void Removehelicopters(){
@@ -59,8 +59,7 @@ public class SpawnPoints : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Setting gameIsOver stops later spawns, but coroutines already past that check still spawn
-	/// after their delay.
+	/// Setting gameIsOver stops later spawns, the one waiting out its delay included.
 	/// </summary>
 	public void RemovehelicoptersGameIsOver(){
 		if(activeHelicopter != null){

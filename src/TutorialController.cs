@@ -32,7 +32,7 @@ public class TutorialController : MonoBehaviour {
 	public bool pressedDownArrowKey;
 	public bool pressedLeftArrowKey;
 	public bool pressedRightArrowKey;
-	public bool tutorialStarted = true;
+	public bool tutorialStarted = false;
 	public bool gaveWeaponsIntro = true;
 	// Use this for initialization
 	void Start () {
@@ -48,8 +48,8 @@ public class TutorialController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// tutorialStarted starts true, so key checks and step messages run from the first frame,
-		// before the welcome coroutine has finished.
+		// tutorialStarted is set when the welcome has been shown for 10 seconds, so key checks and
+		// step messages wait for it.
 		if( tutorialStarted == true ) {
 			CheckTutorialPosition();
 			// ResetStatementLabel leaves this flag false, so the typewriter restarts exactly once

@@ -21,12 +21,12 @@ public class VREnemySpawners : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Spawns one time only, respawnIntervals seconds after InitRespawnIntervals is called; it does
-	/// not repeat.
+	/// Refills the empty slots every respawnIntervals seconds once InitRespawnIntervals is called.
 	/// </summary>
 	IEnumerator beginRespawnCycle(){
 		yield return new WaitForSeconds(respawnIntervals);
 		instantiateEnemyGameObjects();
+		StartCoroutine(beginRespawnCycle());
 	}
 	
 	public void instantiateEnemyGameObjects(){
