@@ -115,14 +115,32 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>
+	/// Reading material gives this renderer its own copy of the material assigned, so a change
+	/// through it shows on this object only.
+	/// </summary>
 	public class Renderer : Component
 	{
 		Material assigned;
+		bool ownCopy;
 
 		public Material material
 		{
-			get { return assigned ?? (assigned = new Material { name = name }); }
-			set { assigned = value; }
+			get
+			{
+				if (!ownCopy)
+				{
+					Material shared = assigned ?? new Material { name = name };
+					assigned = new Material { name = shared.name + " (Instance)", color = shared.color };
+					ownCopy = true;
+				}
+				return assigned;
+			}
+			set
+			{
+				assigned = value;
+				ownCopy = false;
+			}
 		}
 	}
 
