@@ -36,7 +36,7 @@ public class Game
 		{
 			Command(words);
 		}
-		catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+		catch (Exception e)
 		{
 			output.WriteLine("error: " + line.Trim() + ": " + e.Message);
 		}

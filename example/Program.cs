@@ -11,7 +11,15 @@ public static class Program
 	{
 		PlayerPrefs.UseFile("PlayerPrefs.json");
 		Game game = new Game(Console.Out);
-		game.Load(args.Length > 0 ? args[0] : "menu");
+		try
+		{
+			game.Load(args.Length > 0 ? args[0] : "menu");
+		}
+		catch (ArgumentException e)
+		{
+			Console.WriteLine("error: " + e.Message + " (menu, metropolis or TrainingFacility)");
+			Environment.Exit(1);
+		}
 		string line;
 		while ((line = Console.ReadLine()) != null)
 			game.Run(line);

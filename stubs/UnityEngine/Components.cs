@@ -72,12 +72,10 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
 	}
 
 	public enum ForceMode
 	{
-		Force,
 		VelocityChange,
 	}
 
@@ -100,7 +98,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity = velocity + (mode == ForceMode.VelocityChange ? force : force * (1f / mass));
+			velocity = velocity + force;
 		}
 	}
 

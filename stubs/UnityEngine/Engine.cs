@@ -398,7 +398,7 @@ namespace UnityEngine
 		{
 			if (self.destroyed || self.gameObject.destroyed)
 				return;
-			object argument = trigger ? (object)other : new Collision { gameObject = other.gameObject, collider = other };
+			object argument = trigger ? (object)other : new Collision { gameObject = other.gameObject };
 			foreach (Component component in self.gameObject.components.ToArray())
 				if (component is MonoBehaviour script && !script.destroyed)
 					Send(script, (trigger ? "OnTrigger" : "OnCollision") + phase, argument);

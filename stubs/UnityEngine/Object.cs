@@ -134,10 +134,6 @@ namespace UnityEngine
 		internal bool isPrefab;
 		bool active = true;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
