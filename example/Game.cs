@@ -83,7 +83,7 @@ public class Game
 
 	static int Seconds(string text)
 	{
-		return (int)Math.Round(float.Parse(text, CultureInfo.InvariantCulture) * 60);
+		return (int)Math.Round(float.Parse(text, CultureInfo.InvariantCulture) * Time.frameRate);
 	}
 
 	static KeyCode Key(string name)

@@ -284,7 +284,7 @@ public static class Scenes
 		GameObject explosion = EffectPrefab("ProjectileExplosion", 1f);
 		GameObject projectilePrefab = Engine.NewPrefab("RapidFireProjectile");
 		RapidFireProjectile projectile = projectilePrefab.AddComponent<RapidFireProjectile>();
-		projectile.flightSpeed = 0.5f;
+		projectile.flightSpeed = 30f;
 		projectile.ExplosionPrefab = explosion;
 		Box(projectilePrefab, 0.3f, 0.3f, 0.3f);
 		projectilePrefab.AddComponent<TimedSuicide>().timeTilDeath = 3f;

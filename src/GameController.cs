@@ -162,6 +162,7 @@ public class GameController : MonoBehaviour
 	public Vector3 respawnPoint= new Vector3(0,0,0);
 	public Color healthOrange= new Color(0f, 0f, 0f,1f);
 	public Color healthRed= new Color(0f, 0f, 0f,1f);
+	public Color healthNormal= new Color(1f, 1f, 1f,1f);
 	
 	public int lastColor=-1;
 

@@ -76,8 +76,11 @@ public class PlayerController : MonoBehaviour {
 			// The shown health eases toward the target value and is kept between 0 and 100.
 			playerhealth = Mathf.Clamp(Mathf.Lerp(playerhealth,playerHealthRepresentation,playerhealthchangeSpeed * Time.deltaTime),0,100);
 			GameController.instance.PlayerHealth.text = Convert.ToInt32(playerhealth).ToString() + "%";
-			// Exactly 30 matches neither colour test, and values from 70 upward never set a colour
-			// here.
+			// Exactly 30 matches neither colour test; from 70 upward the label takes its normal colour
+			// again.
+			if(playerhealth >= 70){
+				GameController.instance.PlayerHealth.color = GameController.instance.healthNormal;
+			}
 			if(playerhealth < 30){
 				GameController.instance.PlayerHealth.color = GameController.instance.healthRed;
 			}
@@ -233,11 +236,11 @@ public class PlayerController : MonoBehaviour {
 				
 				if(!GameController.instance.gameover){
 					if(Input.GetKey(KeyCode.A)){
-						transform.Rotate(new Vector3(0,-1,0),Space.Self);
+						transform.Rotate(new Vector3(0,-60,0)*Time.deltaTime,Space.Self);
 						
 					}
 					if(Input.GetKey(KeyCode.D)){
-						transform.Rotate(new Vector3(0,1,0),Space.Self);
+						transform.Rotate(new Vector3(0,60,0)*Time.deltaTime,Space.Self);
 						
 					}
 					if(Input.GetKey(KeyCode.UpArrow)){

@@ -12,8 +12,8 @@ public class RapidFireProjectile : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Moves a fixed amount per frame with no deltaTime, so flight speed follows frame rate.
-		transform.Translate(new Vector3(0,verticalSpeed,flightSpeed),Space.Self);
+		// Speeds are in units per second, so the flight is the same at any frame rate.
+		transform.Translate(new Vector3(0,verticalSpeed,flightSpeed)*Time.deltaTime,Space.Self);
 	}
 	
 	void OnCollisionEnter(Collision other){

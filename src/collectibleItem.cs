@@ -40,9 +40,9 @@ public class collectibleItem : MonoBehaviour {
 		void Start () {
 		// Range(0,2) yields 0 or 1, an even chance of each axis.
 		int x = Random.Range(0, 2);
-		// Speed is in units per frame, not scaled by deltaTime, so movement rate follows frame
-		// rate.
-		walkingSpeed = Random.Range(.005f,.01f);
+		// Speed is in units per second, scaled by deltaTime, so movement rate is the same at any
+		// frame rate.
+		walkingSpeed = Random.Range(.3f,.6f);
 
 		if (x == 0) {
 			currentrunDirection = collectibleItem.RunDirection.Xaxis;
@@ -133,7 +133,7 @@ public class collectibleItem : MonoBehaviour {
 					                              NodeObjectToMoveTowards.transform.position.z ) );
 					
 					// Translate is local, so after LookAt this moves straight at the node.
-					transform.Translate( new Vector3( 0,0, walkingSpeed ) ); // sets the rate at which the robots run 
+					transform.Translate( new Vector3( 0,0, walkingSpeed * Time.deltaTime ) ); // sets the rate at which the robots run 
 					
 				}
 			}

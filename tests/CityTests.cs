@@ -129,12 +129,16 @@ public class CityTests
 	[Fact]
 	public void AliensFleeNodeByNodeToASafeHouseAndVanishUncounted()
 	{
+		Scene slow = new Scene("metropolis");
+		Time.frameRate = 30;
+		Vector3 atThirtyFrames = slow.Run("wait 6").Object("Alien1").transform.position;
 		Scene scene = new Scene("metropolis").Run("wait 1");
 		collectibleItem alien = scene.Get<collectibleItem>("Alien1");
 		Assert.Contains(alien.NodeNameTomoveTowards, new[] { "B3", "C2" });
 		Vector3 start = alien.transform.position;
 		scene.Run("wait 5");
 		Assert.True(Vector3.Distance(alien.transform.position, Vector3.zero) > Vector3.Distance(start, Vector3.zero));
+		Assert.True(Vector3.Distance(alien.transform.position, atThirtyFrames) < 0.1f);
 		scene.Run("wait 55");
 		Assert.Null(scene.Object("Alien1"));
 		Assert.Null(scene.Object("Alien2"));

@@ -46,6 +46,9 @@ public class FlightTests
 		scene.Run("hold A 1");
 		Assert.Equal(300f, scene.Object("PlayerShip").transform.eulerAngles.y, 0);
 		Assert.Same(saucer, Scene.Game.CurrentPlayerPosition);
+		Time.frameRate = 30;
+		scene.Run("hold A 0.5");
+		Assert.Equal(270f, scene.Object("PlayerShip").transform.eulerAngles.y, 0);
 	}
 
 	[Fact]
@@ -79,6 +82,14 @@ public class FlightTests
 		scene.Run("wait 10");
 		Assert.True(Scene.Game.ProjectilesAvailable);
 		Assert.Equal(1f, bar.alpha);
+
+		Scene slow = Landed();
+		Time.frameRate = 30;
+		slow.Run("press Space");
+		Transform shot = Scene.Player.projectile.transform;
+		float fired = shot.position.z;
+		slow.Run("wait 0.1");
+		Assert.Equal(shot.GetComponent<RapidFireProjectile>().flightSpeed * 0.1f, shot.position.z - fired, 2);
 	}
 
 	[Fact]

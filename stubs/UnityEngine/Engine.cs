@@ -36,6 +36,8 @@ namespace UnityEngine
 			Errors.Clear();
 			SceneToLoad = null;
 			Time.frameCount = 0;
+			Time.elapsed = 0;
+			Time.frameRate = 60;
 			Input.Hold(new KeyCode[0]);
 			Input.BeginFrame();
 			Random.generator = new System.Random(1);
@@ -286,6 +288,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.frameCount++;
+			Time.elapsed += 1.0 / Time.frameRate;
 			Input.BeginFrame();
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 			foreach (GameObject gameObject in objects.ToArray())

@@ -26,13 +26,15 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Game time: every frame lasts 1/60 s.
+	/// Game time: every frame lasts 1/frameRate s, 1/60 unless the host sets another rate.
 	/// </summary>
 	public static class Time
 	{
+		public static int frameRate = 60;
+		internal static double elapsed;
 		public static int frameCount { get; internal set; }
-		public static float deltaTime { get { return 1f / 60f; } }
-		public static float time { get { return (float)(frameCount / 60.0); } }
+		public static float deltaTime { get { return 1f / frameRate; } }
+		public static float time { get { return (float)elapsed; } }
 	}
 
 	public enum KeyCode
