@@ -83,7 +83,7 @@ public class Game
 
 	static int Seconds(string text)
 	{
-		return (int)Math.Round(float.Parse(text, CultureInfo.InvariantCulture) * Time.frameRate);
+		return (int)Math.Round(float.Parse(text, CultureInfo.InvariantCulture) * Time.captureFramerate);
 	}
 
 	static KeyCode Key(string name)

@@ -130,7 +130,7 @@ public class CityTests
 	public void AliensFleeNodeByNodeToASafeHouseAndVanishUncounted()
 	{
 		Scene slow = new Scene("metropolis");
-		Time.frameRate = 30;
+		Time.captureFramerate = 30;
 		Vector3 atThirtyFrames = slow.Run("wait 6").Object("Alien1").transform.position;
 		Scene scene = new Scene("metropolis").Run("wait 1");
 		collectibleItem alien = scene.Get<collectibleItem>("Alien1");

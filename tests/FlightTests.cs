@@ -46,7 +46,7 @@ public class FlightTests
 		scene.Run("hold A 1");
 		Assert.Equal(300f, scene.Object("PlayerShip").transform.eulerAngles.y, 0);
 		Assert.Same(saucer, Scene.Game.CurrentPlayerPosition);
-		Time.frameRate = 30;
+		Time.captureFramerate = 30;
 		scene.Run("hold A 0.5");
 		Assert.Equal(270f, scene.Object("PlayerShip").transform.eulerAngles.y, 0);
 	}
@@ -84,7 +84,7 @@ public class FlightTests
 		Assert.Equal(1f, bar.alpha);
 
 		Scene slow = Landed();
-		Time.frameRate = 30;
+		Time.captureFramerate = 30;
 		slow.Run("press Space");
 		Transform shot = Scene.Player.projectile.transform;
 		float fired = shot.position.z;

@@ -37,7 +37,7 @@ namespace UnityEngine
 			SceneToLoad = null;
 			Time.frameCount = 0;
 			Time.elapsed = 0;
-			Time.frameRate = 60;
+			Time.captureFramerate = 60;
 			Input.Hold(new KeyCode[0]);
 			Input.BeginFrame();
 			Random.generator = new System.Random(1);
@@ -288,7 +288,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.frameCount++;
-			Time.elapsed += 1.0 / Time.frameRate;
+			Time.elapsed += 1.0 / Time.captureFramerate;
 			Input.BeginFrame();
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 			foreach (GameObject gameObject in objects.ToArray())

@@ -26,14 +26,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Game time: every frame lasts 1/frameRate s, 1/60 unless the host sets another rate.
+	/// Game time: every frame lasts 1/captureFramerate s (60 unless the host sets another rate), as Unity fixes it for captures.
 	/// </summary>
 	public static class Time
 	{
-		public static int frameRate = 60;
+		public static int captureFramerate = 60;
 		internal static double elapsed;
 		public static int frameCount { get; internal set; }
-		public static float deltaTime { get { return 1f / frameRate; } }
+		public static float deltaTime { get { return 1f / captureFramerate; } }
 		public static float time { get { return (float)elapsed; } }
 	}
 
