@@ -26,7 +26,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Game time: every frame lasts 1/captureFramerate s (60 unless the host sets another rate), as Unity fixes it for captures.
+	/// Game time: every frame lasts 1/captureFramerate s (60 unless the host sets another rate), as
+	/// Unity fixes it for captures.
 	/// </summary>
 	public static class Time
 	{
